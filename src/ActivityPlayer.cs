@@ -128,6 +128,7 @@ public class ActivityPlayer : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		print("start Activity player");
+		crossHair = GameObject.Find("CrossHair").guiTexture;
 		// resizing at run time the GUI
 		
 		lNotInRange.fontSize  = Screen.width / 28;
@@ -217,10 +218,10 @@ public class ActivityPlayer : MonoBehaviour {
 			
 			print("totalEnemiesOfThisLevel :" + totalEnemiesOfThisLevel);
 			
-			if (SettingsGame.GetGameLevelM2() < 27)
+			if (SettingsGame.GetGameLevelM3() < 27)
 			{
 				newEnemiesGenerationDifference = 1;
-			}else if (17 <= SettingsGame.GetGameLevelM3() && SettingsGame.GetGameLevelM3() < 21)
+			}else if (27 <= SettingsGame.GetGameLevelM3() && SettingsGame.GetGameLevelM3() < 31)
 			{
 				newEnemiesGenerationDifference = 2;
 			}

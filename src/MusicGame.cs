@@ -34,7 +34,7 @@ public class MusicGame : MonoBehaviour
     void Start()
     {
         musicAS = gameObject.GetComponent<AudioSource>();
-        musicAS2 = gameObject.GetComponent<AudioSource>();
+        musicAS2 = gameObject.GetComponents<AudioSource>()[1];
         if (SettingsGame.GetMusicOn() == 1)
         {
             musicAS.volume = 0.8f;
