@@ -179,7 +179,7 @@ public static class Program
 			ae.arrow.SetActive(false);
 			ae.grenade = grenade;
 			ae.grenadeThrowPosition = Make("GrenadeThrowPosition", enemy.transform, 0.5f, 1.8f, 0);
-			ae.grenadeWarnings = new[] { Make("GrenadeWarning1", enemy.transform), Make("GrenadeWarning2", enemy.transform) };
+			ae.grenadeWarnings = new[] { GUITextureOf(Make("EnemyGrenadeWarning1", enemy.transform), new Rect(600, 560, 80, 80)).gameObject, GUITextureOf(Make("EnemyGrenadeWarning2", enemy.transform), new Rect(600, 560, 80, 80)).gameObject };
 			ae.grenadeWarnings[0].SetActive(false);
 			ae.grenadeWarnings[1].SetActive(false);
 			ae.bulletHitEffects = effects;

@@ -31,8 +31,9 @@ public class SoldierTests : GameTest
 	public void EnemiesWalkToCoverStopShootAndMoveOn()
 	{
 		StartLevel(1);
-		ActivityEnemy enemy = Alive()[0];
-		Vector3 cover = Find("CoverPoint0").transform.position;
+		Host.Run(0.5f);
+		ActivityEnemy enemy = Alive()[1];
+		Vector3 cover = Find("CoverPoint1").transform.position;
 		Host.Run(7);
 		Assert.Equal(cover, enemy.transform.position);
 		Assert.True(enemy.GetComponent<Animator>().GetBool("Shoot"));
