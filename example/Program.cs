@@ -100,8 +100,11 @@ public static class Program
 		foreach (GUI.Drawn d in Host.screen)
 			s.AppendLine(d.ToString());
 		foreach (GameObject go in Host.Active())
-			if (go.guiTexture && go.guiTexture.enabled)
-				s.AppendLine("GUITexture " + go.name + " " + go.guiTexture.pixelInset + " " + go.guiTexture.texture.name);
+		{
+			GUITexture t = go.guiTexture;
+			if (t && t.enabled)
+				s.AppendLine("GUITexture " + go.name + " " + t.pixelInset + " " + t.texture.name);
+		}
 		return s.ToString();
 	}
 
