@@ -132,6 +132,7 @@ public class ActivityEnemy : MonoBehaviour {
 			{
 				isAlive = false;
 				anim.SetBool("Die", true);
+				CancelInvoke("PerformShooting");
 				if(agent.enabled)
 				{
 					agent.Stop();

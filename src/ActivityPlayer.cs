@@ -129,6 +129,7 @@ public class ActivityPlayer : MonoBehaviour {
 	void Start () {
 		print("start Activity player");
 		crossHair = GameObject.Find("CrossHair").guiTexture;
+		windowRect = new Rect(Screen.width / 8, Screen.height / 8 , Screen.width/1.3f , Screen.height/1.4f);
 		// resizing at run time the GUI
 		
 		lNotInRange.fontSize  = Screen.width / 28;
@@ -331,7 +332,7 @@ public class ActivityPlayer : MonoBehaviour {
 		}
 	}
 	
-	private Rect windowRect = new Rect(Screen.width / 8, Screen.height / 8 , Screen.width/1.3f , Screen.height/1.4f);
+	private Rect windowRect;
 	
 	// Mission Summary Screen here
 	void DialogWindow(int windowID)
@@ -641,10 +642,14 @@ public class ActivityPlayer : MonoBehaviour {
 			}
 		}
 		
-		enemyGeneratePoint.GetComponent<GenerateEnemies>().GenerateEnemyAt(enemyWhic, enemyMT); // Dont use Random.Range(0, 11)
+		// Spawns only up to the level's total, so the check in EnemyKilled can be met.
+		if (enemyGeneratedCount < totalEnemiesOfThisLevel)
+		{
+			enemyGeneratePoint.GetComponent<GenerateEnemies>().GenerateEnemyAt(enemyWhic, enemyMT); // Dont use Random.Range(0, 11)
+			// Counts each spawned enemy, not each wave.
+			enemyGeneratedCount ++;
+		}
 		enemyMT ++;
-		// Counts each spawned enemy, not each wave.
-		enemyGeneratedCount ++;
 	}
 	
 	private void PlayerIsSittingForLongTime(int num)

@@ -19,13 +19,15 @@ public class MainMenu : MonoBehaviour
    private float n1 = 2;
    private float n2 = 4;
 
-   private float w = Screen.width;
-   private float h = Screen.height;
+   private float w;
+   private float h;
   
 	void  Start ()
 	{
         // Status 0 marks that no game is running.
         SettingsGame.SetGameStatus(0);
+        w = Screen.width;
+        h = Screen.height;
         GameObject.Find("__MusicGame").transform.position = GameObject.Find("Main Camera").transform.position;
         GameObject.Find("__SoundsGame").transform.position = GameObject.Find("Main Camera").transform.position;
 

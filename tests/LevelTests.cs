@@ -104,6 +104,9 @@ public class LevelTests : GameTest
 	{
 		StartLevel(0);
 		Host.Run(1.1f);
+		// an extra enemy for sitting too long; the next run stops at the level's total
+		Find("Player").SendMessage("PlayerIsSittingForLongTime", 1);
+		Host.Frame();
 		KillAll();
 		Host.Run(1.1f);
 		Assert.Equal(2, SettingsGame.GetGameStatus());
