@@ -115,8 +115,8 @@ public class ActivityPlayer : MonoBehaviour {
 	private int newEnemiesGenerationDifference;
 	
 	private int enemyWaveCount = 0;
-	int enemyWhic = 0;
-	int enemyMT = 0;
+	int enemyWhich = 0;
+	int enemyMoveTowards = 0;
 
 	// Awake is called when the script instance
     // is being loaded.
@@ -506,44 +506,44 @@ public class ActivityPlayer : MonoBehaviour {
 				if (genEnemy)
 				{
 					enemyWaveCount ++;
-					// enemyWhic alternates 1, 2, 1, 2, and mission 1 level 1, mission 2 level 11
+					// enemyWhich alternates 1, 2, 1, 2, and mission 1 level 1, mission 2 level 11
 					// and mission 3 level 21 use only type 1. Every fifth wave is type 3, and the
 					// next increment makes it 4, which resets to 1.
-					enemyWhic ++;
+					enemyWhich ++;
 					
 					if( SettingsGame.GetGameMission() == 1)
 					{
 						if (SettingsGame.GetGameLevelM1() == 1)
 						{
-							enemyWhic = 1;
-						}else if (enemyWhic < 1 || enemyWhic > 2 )
+							enemyWhich = 1;
+						}else if (enemyWhich < 1 || enemyWhich > 2 )
 						{
-							enemyWhic = 1;
+							enemyWhich = 1;
 						}
 					}else if( SettingsGame.GetGameMission() == 2)
 					{
 						if (SettingsGame.GetGameLevelM2() == 11)
 						{
-							enemyWhic = 1;
-						}else if (enemyWhic < 1 || enemyWhic > 2 )
+							enemyWhich = 1;
+						}else if (enemyWhich < 1 || enemyWhich > 2 )
 						{
-							enemyWhic = 1;
+							enemyWhich = 1;
 						}
 					}else if( SettingsGame.GetGameMission() == 3)
 					{
 						if (SettingsGame.GetGameLevelM3() == 21)
 						{
-							enemyWhic = 1;
-						}else if (enemyWhic < 1 || enemyWhic > 2 )
+							enemyWhich = 1;
+						}else if (enemyWhich < 1 || enemyWhich > 2 )
 						{
-							enemyWhic = 1;
+							enemyWhich = 1;
 						}
 					}
 					
 					if (enemyWaveCount == 5)
 					{
 						enemyWaveCount = 0;
-						enemyWhic = 3;
+						enemyWhich = 3;
 						
 						// The encounter banner shows for 9 seconds, except in mission 3.
 						if (missionNumber != 3)
@@ -564,26 +564,26 @@ public class ActivityPlayer : MonoBehaviour {
 	
 	/// <summary>
 	/// This reschedules itself every half second before the switch, so one wave spawns a run of
-	/// points. The run stops when enemyMT reaches the top of its type's range and the CancelInvoke
+	/// points. The run stops when enemyMoveTowards reaches the top of its type's range and the CancelInvoke
 	/// in the same call removes the pending one. Starting in range, type 1 spawns at 0, 1, 2, type
 	/// 2 at 3, 4, 5, type 3 at 6, 7, 8 and type 4 at 9, 10. Type 5 and default spawn once.
 	/// </summary>
 	private void GenerateThisEnemy()
 	{
-		print("GenerateThisEnemy-Before Which: "+ enemyWhic+"    MoveTowards: " +enemyMT);
+		print("GenerateThisEnemy-Before Which: "+ enemyWhich+"    MoveTowards: " +enemyMoveTowards);
 		
 		Invoke("GenerateThisEnemy" , .5f);
 		
-		switch(enemyWhic)
+		switch(enemyWhich)
 		{
 			case 1:
 			{
-				// enemyMT carries over between waves and is reset only when it is outside the
+				// enemyMoveTowards carries over between waves and is reset only when it is outside the
 				// range, so a type 1 run starting at 1 spawns only at 1 and 2.
-				if (enemyMT < 0 || enemyMT > 2)
+				if (enemyMoveTowards < 0 || enemyMoveTowards > 2)
 				{
-					enemyMT = 0;
-				}else if (enemyMT >= 2)
+					enemyMoveTowards = 0;
+				}else if (enemyMoveTowards >= 2)
 				{
 					CancelInvoke("GenerateThisEnemy");
 				}
@@ -591,10 +591,10 @@ public class ActivityPlayer : MonoBehaviour {
 			}
 			case 2:
 			{
-				if (enemyMT < 3 || enemyMT > 5)
+				if (enemyMoveTowards < 3 || enemyMoveTowards > 5)
 				{
-					enemyMT = 3;
-				}else if (enemyMT >= 5)
+					enemyMoveTowards = 3;
+				}else if (enemyMoveTowards >= 5)
 				{
 					CancelInvoke("GenerateThisEnemy");
 				}
@@ -602,10 +602,10 @@ public class ActivityPlayer : MonoBehaviour {
 			}
 			case 3:
 			{
-				if (enemyMT < 6 || enemyMT > 8)
+				if (enemyMoveTowards < 6 || enemyMoveTowards > 8)
 				{
-					enemyMT = 6;
-				}else if (enemyMT >= 8)
+					enemyMoveTowards = 6;
+				}else if (enemyMoveTowards >= 8)
 				{
 					CancelInvoke("GenerateThisEnemy");
 				}
@@ -613,10 +613,10 @@ public class ActivityPlayer : MonoBehaviour {
 			}
 			case 4:
 			{
-				if (enemyMT < 9 || enemyMT > 10)
+				if (enemyMoveTowards < 9 || enemyMoveTowards > 10)
 				{
-					enemyMT = 9;
-				}else if (enemyMT >= 10)
+					enemyMoveTowards = 9;
+				}else if (enemyMoveTowards >= 10)
 				{
 					CancelInvoke("GenerateThisEnemy");
 				}
@@ -624,18 +624,18 @@ public class ActivityPlayer : MonoBehaviour {
 			}
 			case 5:
 			{
-				if (enemyMT != 9)
+				if (enemyMoveTowards != 9)
 				{
-					enemyMT = 9;
+					enemyMoveTowards = 9;
 				}
 				CancelInvoke("GenerateThisEnemy");
 				break;
 			}
 			default:
 			{
-				if (enemyMT < 0 || enemyMT > 2)
+				if (enemyMoveTowards < 0 || enemyMoveTowards > 2)
 				{
-					enemyMT = 0;
+					enemyMoveTowards = 0;
 				}
 				CancelInvoke("GenerateThisEnemy");
 				break;
@@ -645,11 +645,11 @@ public class ActivityPlayer : MonoBehaviour {
 		// Spawns only up to the level's total, so the check in EnemyKilled can be met.
 		if (enemyGeneratedCount < totalEnemiesOfThisLevel)
 		{
-			enemyGeneratePoint.GetComponent<GenerateEnemies>().GenerateEnemyAt(enemyWhic, enemyMT); // Dont use Random.Range(0, 11)
+			enemyGeneratePoint.GetComponent<GenerateEnemies>().GenerateEnemyAt(enemyWhich, enemyMoveTowards); // Dont use Random.Range(0, 11)
 			// Counts each spawned enemy, not each wave.
 			enemyGeneratedCount ++;
 		}
-		enemyMT ++;
+		enemyMoveTowards ++;
 	}
 	
 	private void PlayerIsSittingForLongTime(int num)
@@ -660,19 +660,19 @@ public class ActivityPlayer : MonoBehaviour {
 		{
 			case 1:
 			{
-				enemyWhic = 5;
+				enemyWhich = 5;
 				GenerateThisEnemy();
 				break;
 			}
 			case 2:
 			{
-				enemyWhic = 4;
+				enemyWhich = 4;
 				GenerateThisEnemy();
 				break;
 			}
 			default:
 			{
-				enemyWhic = 5;
+				enemyWhich = 5;
 				GenerateThisEnemy();
 				break;
 			}
