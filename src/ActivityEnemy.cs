@@ -61,7 +61,7 @@ public class ActivityEnemy : MonoBehaviour {
 		enemyPosition = v3;
 	}
 	
-	// Sets or settings the number of objects in targetDestinations
+	// Sets the index in targetDestinations of the next cover point
     public int TargetDestinationCount {
 		set { targetDestinationCount = value; }
     }

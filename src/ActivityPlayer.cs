@@ -62,7 +62,7 @@ public class ActivityPlayer : MonoBehaviour {
 	public GUIStyle btnMoveNextL; //MoveToLeftSoldier
 	public GUIStyle btnMoveNextR; //MoveToRightSoldier
 	
-	public GUIStyle btnChangeGun; //MoveToRightSoldier
+	public GUIStyle btnChangeGun;
 	
 	public GUIStyle lNotInRange;
 	public GUIStyle lDistance;

@@ -27,7 +27,7 @@ public class PauseController : MonoBehaviour
     }
     public void  ChangeGameStatus(int num)
     {
-        // This reads the stored status before line 145 overwrites it, so time resumes only when
+        // This reads the stored status before SetGameStatus below overwrites it, so time resumes only when
         // the previous status was 1.
         if (SettingsGame.GetGameStatus() == 1&& SettingsGame.GetGameStatus() != 2&& SettingsGame.GetGameStatus() != 7)
         {

@@ -94,7 +94,7 @@ public class SettingsGame : MonoBehaviour {
 
     public static int GetGameStatus()
     {
-        // Values set in the shown code are 0, 2 and 3; 1 and 7 are also tested. The default is 0.
+        // The default is 0.
         return PlayerPrefs.GetInt("GameStatus", 0);
     }
 
