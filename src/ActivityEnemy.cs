@@ -216,7 +216,6 @@ public class ActivityEnemy : MonoBehaviour {
 		int num = current;
 		int count = 0; //to check the 10 random number generation only
 		
-		count = 0;
 		while(num == current && count < 10)
 		{
 			num = Random.Range(min,max);
@@ -321,9 +320,7 @@ public class ActivityEnemy : MonoBehaviour {
 		grenadeWarnings[0].SetActive(false);
 		grenadeWarnings[1].SetActive(false);
 		
-		Transform tTemp = grenadeThrowPosition.transform;
-		
-		GameObject grenadeObj = Instantiate(grenade, tTemp.position, Quaternion.identity) as GameObject;
+		GameObject grenadeObj = Instantiate(grenade, grenadeThrowPosition.transform.position, Quaternion.identity) as GameObject;
 		
 		// The grenade prefab needs a Rigidbody. It is pushed with force 1100 along the throw
 		// point, which was just aimed at the player.
