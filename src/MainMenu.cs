@@ -31,8 +31,8 @@ public class MainMenu : MonoBehaviour
         GameObject.Find("__MusicGame").transform.position = GameObject.Find("Main Camera").transform.position;
         GameObject.Find("__SoundsGame").transform.position = GameObject.Find("Main Camera").transform.position;
 
-        isMusicOn = SettingsGame.GetMusicOn() == 1 ? true : false;
-        isSoundOn = SettingsGame.GetSoundOn() == 1 ? true : false;
+        isMusicOn = SettingsGame.GetMusicOn() == 1;
+        isSoundOn = SettingsGame.GetSoundOn() == 1;
               
         // Requires an object named "GoogleMobileAdsObj"; otherwise Find returns null and this
         // throws.
@@ -98,11 +98,11 @@ public class MainMenu : MonoBehaviour
 
 		// GUI.Toggle returns the new state on every OnGUI pass. Comparing it with the cached flag
 		// makes the save and message run only on the pass where the state changes.
-		bool t1 =
+		bool musicOn =
 		GUI.Toggle(new Rect(Screen.width - Screen.width/1.88f, Screen.height - Screen.height/5.1f, Screen.width/11f, Screen.height/7f), isMusicOn,string.Empty,btnMusic);   
-		if (t1 != isMusicOn)
+		if (musicOn != isMusicOn)
 		{   
-			if (t1 == true)
+			if (musicOn == true)
 			{
                 // The setting is written before ToggleMusic. When music is turned off, 0 is
                 // already saved, so PlayMusic(0) takes its music-off branch and stops both
@@ -117,14 +117,14 @@ public class MainMenu : MonoBehaviour
                 GameObject.Find("__MusicGame").SendMessage("ToggleMusic", false);
                 GameObject.Find("__SoundsGame").SendMessage("PlayButtonClickSound");
 		    }	
-			isMusicOn = t1;
+			isMusicOn = musicOn;
 		}	
 
-		bool t2 =
+		bool soundOn =
 		GUI.Toggle(new Rect(Screen.width - Screen.width/1.58f, Screen.height - Screen.height/5.1f, Screen.width/11f, Screen.height/7f), isSoundOn,string.Empty,btnSound);  
-		if (t2 != isSoundOn)
+		if (soundOn != isSoundOn)
 		{
-			if(t2 == true)
+			if(soundOn == true)
 			{
                 // The click is played after saving. Turning sound on is heard; turning it off
                 // saves 0 first, so that click stays silent.
@@ -136,7 +136,7 @@ public class MainMenu : MonoBehaviour
 			    SettingsGame.SetSoundOn(0);
                 GameObject.Find("__SoundsGame").SendMessage("PlayButtonClickSound");
 		    }	
-			isSoundOn = t2;
+			isSoundOn = soundOn;
 		}	
 	}
 }
