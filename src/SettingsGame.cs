@@ -77,9 +77,9 @@ public class SettingsGame : MonoBehaviour {
         return PlayerPrefs.GetInt("GameLevelM3", 0);
     }
 
-    public static void SetGameMission(int Mission)
+    public static void SetGameMission(int mission)
     {
-        PlayerPrefs.SetInt("GameMission", Mission);
+        PlayerPrefs.SetInt("GameMission", mission);
     }
 
     public static int GetGameMission()
@@ -167,9 +167,9 @@ public class SettingsGame : MonoBehaviour {
         return PlayerPrefs.GetInt("EnemyKilled",0);
     }
 
-    public static void SetChangeGunbtnM1(int i)
+    public static void SetChangeGunbtnM1(int num)
     {
-        PlayerPrefs.SetInt("ChangeGunbtnM1", i);
+        PlayerPrefs.SetInt("ChangeGunbtnM1", num);
     }
 
     public static int GetChangeGunbtnM1()
@@ -177,9 +177,9 @@ public class SettingsGame : MonoBehaviour {
         return PlayerPrefs.GetInt("ChangeGunbtnM1", 0);
     }
 
-    public static void SetChangeGunbtnM2(int j)
+    public static void SetChangeGunbtnM2(int num)
     {
-        PlayerPrefs.SetInt("ChangeGunbtnM2", j);
+        PlayerPrefs.SetInt("ChangeGunbtnM2", num);
     }
 
     public static int GetChangeGunbtnM2()
@@ -187,9 +187,9 @@ public class SettingsGame : MonoBehaviour {
         return PlayerPrefs.GetInt("ChangeGunbtnM2", 0);
     }
 
-    public static void SetChangeGunbtnM3(int j)
+    public static void SetChangeGunbtnM3(int num)
     {
-        PlayerPrefs.SetInt("ChangeGunbtnM3", j);
+        PlayerPrefs.SetInt("ChangeGunbtnM3", num);
     }
 
     public static int GetChangeGunbtnM3()
